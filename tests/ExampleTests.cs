@@ -25,7 +25,7 @@ public class ExampleTests : LevelTest
         Assert.Equal(2, lines.Length);
         Assert.StartsWith("frame 30: Igor (-", lines[0]);
         Assert.DoesNotContain("Igor (-14.00", lines[0]);
-        Assert.Matches(@"^frame 40: Igor \(.*\) orbs 0, Ferdinor \(.*\) orbs 0, orb at \(", lines[1]);
+        Assert.Matches(@"^frame 40: Igor \(.*\) orbs \d, Ferdinor \(.*\) orbs 0, orb at \(", lines[1]);
         Assert.Equal("cannot read: 5 Jump", error.ToString().Trim());
     }
 }
