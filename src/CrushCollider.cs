@@ -16,13 +16,13 @@ public class CrushCollider : MonoBehaviour {
         if (other.gameObject.GetComponent<OrbCollectible>()) return;
 
         RaycastHit[] hitInfos;
-        // Half extents of the parent box, scaled by this object's lossy scale; a cast hit within
-        // that distance counts as a touching wall.
+        // Half extents of the parent box, scaled by the size of this object's lossy scale (its x is
+        // negative once the runner faces left); a cast hit within that distance counts as a touching wall.
         Vector3 parentSize = transform.parent.GetComponent<BoxCollider>().size;
-        parentSize.x *= transform.lossyScale.x * 0.5f;
+        parentSize.x *= Mathf.Abs(transform.lossyScale.x) * 0.5f;
         parentSize.y *= transform.lossyScale.y * 0.5f;
 
-        float sphereRadius = GetComponent<SphereCollider>().radius * transform.lossyScale.x;
+        float sphereRadius = GetComponent<SphereCollider>().radius * Mathf.Abs(transform.lossyScale.x);
 
         Vector3 direction;
 

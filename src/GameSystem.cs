@@ -36,8 +36,8 @@ public class GameSystem : MonoBehaviour
     }
 
     /// <summary>
-    /// Hides the runner for two seconds and then shows it again; it only runs when started as a
-    /// coroutine.
+    /// Hides the runner for two seconds and then shows it again; Plateformer.Crush starts it as a
+    /// coroutine on the GameSystem object, which stays active while the runner is hidden.
     /// </summary>
     public static IEnumerator Repop()
     {

@@ -84,7 +84,7 @@ public class Plateformer : Character
 		death.rigidbody2D.AddTorque(Random.Range(50,150));
 		
 		transform.position = GameSystem.startPoint.transform.position;
-		GameSystem.Repop();
+		GameObject.Find("GameSystem").GetComponent<GameSystem>().StartCoroutine(GameSystem.Repop());
 		LooseCollectible();
 	}
 
