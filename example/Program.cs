@@ -75,8 +75,9 @@ public static class Level
         reach.enabled = false;
         attack.AddComponent<Attack>();
         GameObject crush = Child(igor, "Crush", Vector3.zero);
-        crush.AddComponent<SphereCollider>().radius = 0.25f;
-        crush.GetComponent<SphereCollider>().isTrigger = true;
+        SphereCollider sphere = crush.AddComponent<SphereCollider>();
+        sphere.radius = 0.25f;
+        sphere.isTrigger = true;
         crush.AddComponent<CrushCollider>();
 
         Group("BlockA", new Vector3(-8, 4, 0), new Vector2(0, -3), 1);

@@ -96,9 +96,9 @@ namespace UnityEngine
         /// <summary>
         /// Calls the method of that name, whatever its access, on a live behaviour of an active object.
         /// </summary>
-        internal static void Send(Component target, string message, params object[] args)
+        internal static void Send(MonoBehaviour target, string message, params object[] args)
         {
-            if (!(target is MonoBehaviour) || target.doomed || !target.gameObject.activeInHierarchy)
+            if (target.doomed || !target.gameObject.activeInHierarchy)
                 return;
             Type type = target.GetType();
             if (!messages.TryGetValue((type, message), out MethodInfo method))

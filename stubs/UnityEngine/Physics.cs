@@ -85,7 +85,7 @@ namespace UnityEngine
             // As in the engine, a sphere of negative radius is no shape and meets nothing.
             if (radius < 0)
                 return new RaycastHit[0];
-            return Hits(new Bounds(origin, Vector3.one * (2 * radius)), direction, float.PositiveInfinity, Shapes(false).Where(Solid))
+            return Hits(new Bounds(origin, Vector3.one * (2 * radius)), direction, float.PositiveInfinity, Shapes(false).Where(c => !Trigger(c)))
                 .Select(h => new RaycastHit { collider = (Collider)h.shape, distance = h.distance }).ToArray();
         }
 
@@ -103,13 +103,13 @@ namespace UnityEngine
             HashSet<(Component, Component)> now = new HashSet<(Component, Component)>();
             foreach (bool flat in new[] { false, true })
             {
-                List<Component> shapes = Shapes(flat).ToList();
+                var shapes = Shapes(flat).Select(s => (shape: s, box: Box(s))).ToList();
                 for (int i = 0; i < shapes.Count; i++)
                     for (int j = i + 1; j < shapes.Count; j++)
                     {
-                        Component a = shapes[i], b = shapes[j];
+                        Component a = shapes[i].shape, b = shapes[j].shape;
                         bool trigger = Trigger(a) || Trigger(b);
-                        if (a.transform.root != b.transform.root && (flat || trigger) && Box(a).Overlaps(Box(b), flat && !trigger ? Contact : -Contact))
+                        if (a.transform.root != b.transform.root && (flat || trigger) && shapes[i].box.Overlaps(shapes[j].box, flat && !trigger ? Contact : -Contact))
                             now.Add((a, b));
                     }
             }
@@ -124,7 +124,7 @@ namespace UnityEngine
         {
             string message = a is Collider ? "OnTrigger" + stage : Trigger(a) || Trigger(b) ? "OnTrigger" + stage + "2D" : "OnCollision" + stage + "2D";
             foreach (var (self, other) in new[] { (a, b), (b, a) })
-                foreach (Component script in self.gameObject.GetComponents<MonoBehaviour>())
+                foreach (MonoBehaviour script in self.gameObject.GetComponents<MonoBehaviour>())
                     Engine.Send(script, message, message.StartsWith("OnCollision") ? new Collision2D { gameObject = other.gameObject } : other);
         }
 
@@ -156,7 +156,7 @@ namespace UnityEngine
         {
             if (shape == null)
                 return (null, 0);
-            IEnumerable<Component> others = Shapes(!(shape is Collider)).Where(c => Solid(c) && c.transform.root != body.transform.root);
+            IEnumerable<Component> others = Shapes(!(shape is Collider)).Where(c => !Trigger(c) && c.transform.root != body.transform.root);
             return Hits(Box(shape), direction, maxDistance, others).OrderBy(h => h.distance).FirstOrDefault();
         }
 
@@ -194,7 +194,6 @@ namespace UnityEngine
         }
 
         static bool Trigger(Component shape) { return shape is Collider c ? c.isTrigger : ((Collider2D)shape).isTrigger; }
-        static bool Solid(Component shape) { return !Trigger(shape); }
 
         /// <summary>
         /// The collider's box in the world: its size scaled by the object's lossy scale, at the object's position.

@@ -59,17 +59,16 @@ public class iTween : MonoBehaviour
     void Step(float delta)
     {
         elapsed += delta;
-        float t = time > 0 ? Mathf.Min(elapsed / time, 1) : 1;
+        bool done = elapsed >= time;
+        float t = done ? 1 : elapsed / time;
         if (easeType == EaseType.easeInOutSine)
             t = (1 - Mathf.Cos(Mathf.PI * t)) / 2;
-        Vector3 value = from + (to - from) * t;
-        if (elapsed >= time)
-            value = to;
+        Vector3 value = done ? to : from + (to - from) * t;
         if (rotates)
             transform.eulerAngles = value;
         else
             transform.position = value;
-        if (elapsed >= time)
+        if (done)
             Destroy(this);
     }
 }
