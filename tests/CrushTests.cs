@@ -8,7 +8,7 @@ public class CrushTests : LevelTest
     {
         Play(1);
         Transform igor = GameSystem.plateformer.transform;
-        Block block = Find("BlockA").FindChild("Block").GetComponent<Block>();
+        Block block = Block("BlockA").GetComponent<Block>();
         int round = 0;
         foreach (KeyCode facing in new[] { KeyCode.RightArrow, KeyCode.LeftArrow })
         {
@@ -36,7 +36,7 @@ public class CrushTests : LevelTest
         Play(1);
         Transform igor = GameSystem.plateformer.transform;
         igor.position = new Vector3(-8, 0.9f, 0);
-        Find("BlockA").FindChild("Block").GetComponent<Block>().Use();
+        Block("BlockA").GetComponent<Block>().Use();
         Play(60);
         Assert.True(igor.gameObject.activeSelf);
         Assert.Equal(-8, igor.position.x);

@@ -3,11 +3,6 @@ using Xunit;
 
 public class FerdinorTests : LevelTest
 {
-    static Transform Block(string group)
-    {
-        return Find(group).FindChild("Block");
-    }
-
     [Fact]
     public void FerdinorHopsToTheNearestBlockInView()
     {

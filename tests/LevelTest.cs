@@ -49,6 +49,11 @@ public abstract class LevelTest
         return GameObject.Find(name).transform;
     }
 
+    protected static Transform Block(string group)
+    {
+        return Find(group).FindChild("Block");
+    }
+
     protected static SpinningAnchor Anchor(GameObject player)
     {
         return player.transform.FindChild("SpinningAnchor").GetComponent<SpinningAnchor>();

@@ -31,14 +31,7 @@ namespace UnityEngine
         /// <summary>
         /// A box at the object's position, its lossy scale as size.
         /// </summary>
-        public Bounds bounds
-        {
-            get
-            {
-                Vector3 scale = transform.lossyScale;
-                return new Bounds(transform.position, new Vector3(Math.Abs(scale.x), Math.Abs(scale.y), Math.Abs(scale.z)));
-            }
-        }
+        public Bounds bounds { get { return transform.Box(Vector3.one); } }
     }
 
     public class AudioClip : Object

@@ -1,5 +1,6 @@
 // Stand-in for the object model of the Unity engine (Object, GameObject, Component, Transform, MonoBehaviour,
 // WaitForSeconds): objects with components in one scene, a transform hierarchy, Instantiate and Destroy.
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -177,6 +178,15 @@ namespace UnityEngine
         }
 
         public Vector3 lossyScale { get { return parent == null ? localScale : Vector3.Scale(parent.lossyScale, localScale); } }
+
+        /// <summary>
+        /// A box at this position, of the given size scaled by the size of the lossy scale.
+        /// </summary>
+        internal Bounds Box(Vector3 size)
+        {
+            Vector3 scale = lossyScale;
+            return new Bounds(position, new Vector3(size.x * Math.Abs(scale.x), size.y * Math.Abs(scale.y), size.z * Math.Abs(scale.z)));
+        }
 
         public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
 

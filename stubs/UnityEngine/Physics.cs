@@ -204,8 +204,7 @@ namespace UnityEngine
             Vector3 size = shape is BoxCollider box ? box.size
                 : shape is SphereCollider sphere ? Vector3.one * (2 * sphere.radius)
                 : (Vector3)((BoxCollider2D)shape).size + Vector3.forward;
-            Vector3 scale = shape.transform.lossyScale;
-            return new Bounds(shape.transform.position, new Vector3(size.x * Math.Abs(scale.x), size.y * Math.Abs(scale.y), size.z * Math.Abs(scale.z)));
+            return shape.transform.Box(size);
         }
     }
 }
