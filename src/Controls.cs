@@ -24,6 +24,11 @@ public class Controls : MonoBehaviour {
         monEventLol += UneVoidLol;
 	}
 
+    void OnDestroy()
+    {
+        monEventLol -= UneVoidLol;
+    }
+
     void UneVoidLol()
     {
         Debug.Log("prout");

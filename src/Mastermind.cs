@@ -177,8 +177,8 @@ public class Mastermind : Character
 
         Debug.DrawRay(gameObject.transform.position, dir, Color.green);
 
-        // Starting with its own transform means nothing was found; that transform has no Block, so
-        // the later move does nothing.
+        // Starting with its own transform means nothing was found; Move then keeps the current block
+        // and does nothing.
         Transform closest = transform;
 
         Block[] objs = GameObject.FindObjectsOfType<Block>();
@@ -216,6 +216,8 @@ public class Mastermind : Character
         if (direction != Direction.None)
         {
             Transform nextBlock = GetNearestBlock();
+            if (nextBlock == transform)
+                return;
             // currentBlock is set before Move, so the IsMoving check applies to the target block.
             currentBlock = nextBlock.GetComponent<Block>();
             Move(nextBlock);

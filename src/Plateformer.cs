@@ -124,12 +124,15 @@ public class Plateformer : Character
 		}
 		else
 		{			
-			// Only upward speed is reduced here, by gravity/ascendMultiplier per second.
+			// Gravity slows a rise by gravity/ascendMultiplier per second and speeds a fall by
+			// gravity/descendMultiplier.
 			if(velocity.y > 0)
 			{
 				velocity.y -= (gravity / ascendMultiplier) * Time.fixedDeltaTime;
 
 			}
+			else
+				velocity.y -= (gravity / descendMultiplier) * Time.fixedDeltaTime;
 		}
 
 		// A jump needs the grounded state and no measured downward motion, so it cannot start
@@ -172,7 +175,7 @@ public class Plateformer : Character
 			}
 			
 			// Clamped at zero so coasting never reverses direction.
-			if(state == State.movingLeft)
+			if(velocity.x < 0)
 				velocity.x = Mathf.Min (velocity.x + (deceleration * Time.fixedDeltaTime), 0);
 			else
 				velocity.x = Mathf.Max (velocity.x - (deceleration * Time.fixedDeltaTime), 0);

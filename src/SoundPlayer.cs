@@ -52,8 +52,7 @@ public class SoundPlayer : MonoBehaviour
 		// the ends. Needs at least five rhythm clips or indexing throws.
 		if(rythmicValue == 1)
 		{
-			// This layer fades at 0.01 per frame, ten times slower than the others.
-			lstRythmic[0].volume -= 0.01f;
+			lstRythmic[0].volume -= 0.1f;
 			lstRythmic[1].volume += 0.1f;
 			lstRythmic[2].volume -= 0.1f;
 			lstRythmic[3].volume -= 0.1f;
@@ -75,7 +74,7 @@ public class SoundPlayer : MonoBehaviour
 			lstRythmic[3].volume += 0.1f;
 			lstRythmic[4].volume -= 0.1f;
 		}
-		else if(rythmicValue == 4)
+		else if(rythmicValue >= 4)
 		{
 			lstRythmic[0].volume -= 0.1f;
 			lstRythmic[1].volume -= 0.1f;
@@ -85,7 +84,7 @@ public class SoundPlayer : MonoBehaviour
 		}
 		else
 		{
-			// Score 0 or above 4 snaps layer 0 to full instead of fading it in.
+			// Score 0 snaps layer 0 to full instead of fading it in.
 			lstRythmic[0].volume = 1.0f;
 			lstRythmic[1].volume -= 0.1f;
 			lstRythmic[2].volume -= 0.1f;

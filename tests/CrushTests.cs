@@ -33,9 +33,11 @@ public class CrushTests : LevelTest
     [Fact]
     public void BlockOnIgorInTheAirCrushesNothing()
     {
-        Play(1);
-        Transform igor = GameSystem.plateformer.transform;
+        // Without gravity he hangs in the air, so the block meets him from above only.
+        Transform igor = Find("Igor");
+        igor.GetComponent<Plateformer>().gravity = 0;
         igor.position = new Vector3(-8, 0.9f, 0);
+        Play(1);
         Block("BlockA").GetComponent<Block>().Use();
         Play(60);
         Assert.True(igor.gameObject.activeSelf);

@@ -31,6 +31,8 @@ public class FerdinorTests : LevelTest
         Play(1);
         Play(1, KeyCode.D);
         Play(35);
+        // No block lies to the right of C, so C stays his block.
+        Play(1, KeyCode.D);
         Transform group = Find("BlockC");
         Assert.Matches("sound effect[0-2]", Output(() =>
         {

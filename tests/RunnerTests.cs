@@ -11,6 +11,12 @@ public class RunnerTests : LevelTest
         Play(10, KeyCode.RightArrow);
         Assert.True(igor.position.x > -14 && igor.localScale.x > 0);
 
+        // Letting Left go, he slows down instead of stopping dead.
+        Play(20, KeyCode.LeftArrow);
+        float x = igor.position.x;
+        Play(3);
+        Assert.True(igor.position.x < x - 0.1f);
+
         // The left wall's face is at x -20, so his centre stops half a unit short of it.
         Play(100, KeyCode.LeftArrow);
         Assert.True(igor.localScale.x < 0);
@@ -31,5 +37,8 @@ public class RunnerTests : LevelTest
         Play(1, KeyCode.UpArrow);
         Play(5);
         Assert.True(igor.position.y > 0.7f);
+        // Past the top, gravity brings him back down.
+        Play(30);
+        Assert.Equal(0.5f, igor.position.y, 3);
     }
 }
