@@ -15,11 +15,11 @@ public class OrbCollectible : MonoBehaviour {
     void OnTriggerEnter(Collider other)
     {
         // On test si l'autre c'est le joueur
-        Plateformer tmp = other.GetComponent<Plateformer>();
-        if (tmp)
+        Plateformer player = other.GetComponent<Plateformer>();
+        if (player)
         {
             // On ajoute le gameobject a l'intérieur du joueur
-            tmp.transform.FindChild("SpinningAnchor").GetComponent<SpinningAnchor>().Add();
+            player.transform.FindChild("SpinningAnchor").GetComponent<SpinningAnchor>().Add();
             // The next orb is spawned before this one is destroyed, so the field keeps one orb.
             GameObject.Find("OrbSpawner").GetComponent<OrbSpawner>().Spawn();
 

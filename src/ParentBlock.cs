@@ -22,10 +22,10 @@ public class ParentBlock : MonoBehaviour {
         {
             if(hit.collider.GetComponent<ParentBlock>())
             {
-                iTween twixtwo = GetComponent<iTween>();
-                if(twixtwo != null)
+                iTween tween = GetComponent<iTween>();
+                if(tween != null)
                 {
-                    Destroy(twixtwo);
+                    Destroy(tween);
                 }
             }
         }
