@@ -69,7 +69,7 @@ public class Plateformer : Character
 			
 			// A vertical crush throws the effect sideways at a fixed speed with a random side, and
 			// upward with 1 to 2 times the force.
-			death.rigidbody2D.AddForce(new Vector2(explosionForce * direction, Random.Range((float)explosionForce, (float)explosionForce * 2.0f) ));
+			death.rigidbody2D.AddForce(new Vector2(explosionForce * direction, Random.Range(explosionForce, explosionForce * 2.0f) ));
 		}
 		else
 		{
@@ -78,7 +78,7 @@ public class Plateformer : Character
 			if(Random.value > 0.5f)
 				direction = 1;
 			
-			death.rigidbody2D.AddForce(new Vector2(Random.Range((float)explosionForce, (float)explosionForce * 2.0f) * direction, explosionForce));
+			death.rigidbody2D.AddForce(new Vector2(Random.Range(explosionForce, explosionForce * 2.0f) * direction, explosionForce));
 		}
 
 		death.rigidbody2D.AddTorque(Random.Range(50,150));
@@ -206,11 +206,11 @@ public class Plateformer : Character
 		}
 		
 		// horizontal sweeping
-		Vector3 horiziontalDirection = velocity;
-		horiziontalDirection.y = 0;
-		distance = horiziontalDirection.magnitude * Time.fixedDeltaTime;
-		horiziontalDirection.Normalize();
-		if(rigidbody.SweepTest(horiziontalDirection, out otherHit, distance))
+		Vector3 horizontalDirection = velocity;
+		horizontalDirection.y = 0;
+		distance = horizontalDirection.magnitude * Time.fixedDeltaTime;
+		horizontalDirection.Normalize();
+		if(rigidbody.SweepTest(horizontalDirection, out otherHit, distance))
 		{
 			velocity = new Vector3(0, velocity.y, 0);
 		}
