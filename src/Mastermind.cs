@@ -182,9 +182,8 @@ public class Mastermind : Character
         Transform closest = transform;
 
         Block[] objs = GameObject.FindObjectsOfType<Block>();
-        foreach (UnityEngine.Object obj in objs)
+        foreach (Block b in objs)
         {
-            Block b = obj as Block;
             Transform t = b.transform;
             Vector3 dirToTarget = t.position - transform.position;
             dirToTarget.Normalize();
@@ -199,10 +198,9 @@ public class Mastermind : Character
                 }
                 else
                 {
-                    // dOld holds the candidate's distance and dNew holds the current best.
-                    float dOld = Vector3.Distance(transform.position, b.transform.position);
-                    float dNew = Vector3.Distance(transform.position, closest.position);
-                    if (dOld < dNew)
+                    float dCandidate = Vector3.Distance(transform.position, b.transform.position);
+                    float dClosest = Vector3.Distance(transform.position, closest.position);
+                    if (dCandidate < dClosest)
                         closest = t;
                 }
             }
